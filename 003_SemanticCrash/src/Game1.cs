@@ -24,10 +24,10 @@ namespace SemanticCrash
                     new Vector3(Rand(ref r), Rand(ref r), Rand(ref r)),
                     new Color(RandC(ref r), RandC(ref r), RandC(ref r)),
                     new Vector2(Rand(ref r), Rand(ref r)));
-            // Next's upper bound is exclusive, so each index falls in 0 to 18 and the last vertex
-            // is never referenced.
+            // Next's upper bound is exclusive, so each index falls in 0 to 19 and every vertex
+            // can be referenced.
             for (var i = 0; i < indices.Length; i++)
-                indices[i] = r.Next(0, vertices.Length - 1);
+                indices[i] = r.Next(0, vertices.Length);
         }
 
         /// <summary>
@@ -70,9 +70,9 @@ namespace SemanticCrash
             => (Single)r.NextDouble() * 10;
 
         /// <summary>
-        /// Next's upper bound is exclusive, so each channel is 0 to 254.
+        /// Next's upper bound is exclusive, so each channel is 0 to 255.
         /// </summary>
         private static Single RandC(ref Random r)
-            => (Byte)r.Next(0, 255);
+            => (Byte)r.Next(0, 256);
     }
 }
