@@ -17,7 +17,7 @@ public class Tests
 	[Fact]
 	public void DecodesBluePngOnManyThreadsAtOnce() => Parallel.For(0, 100, i =>
 	{
-		using var stream = File.OpenRead("../../../../001_ConsoleApplication4/blue.png");
+		using var stream = File.OpenRead("../../../../ConsoleApplication4/blue.png");
 		Texture2D.TextureDataFromStreamEXT(stream, out var width, out var height, out var pixels);
 		Assert.Equal((8, 8), (width, height));
 		Assert.Equal(Enumerable.Repeat(new byte[] { 0, 0, 255, 255 }, 64).SelectMany(p => p), pixels);
