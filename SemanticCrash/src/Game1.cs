@@ -73,6 +73,6 @@ namespace SemanticCrash
         /// Next's upper bound is exclusive, so each channel is 0 to 255.
         /// </summary>
         private static Single RandC(ref Random r)
-            => (Byte)r.Next(0, 256);
+            => r.Next(0, 256);
     }
 }
